@@ -1,0 +1,14 @@
+CREATE TABLE 국 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 듣 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 읽 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 쓰 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 창 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 자 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 동 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 봉 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 진 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 안 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 통 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 바 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 슬 (sno INTEGER, sgno TEXT, aweekt TEXT);
+CREATE TABLE 즐 (sno INTEGER, sgno TEXT, aweekt TEXT);
